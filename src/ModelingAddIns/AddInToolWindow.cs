@@ -1,0 +1,37 @@
+using System;
+using System.Windows.Forms;
+using Microsoft.VisualStudio;
+using Microsoft.VisualStudio.Shell.Interop;
+using Microsoft.VisualStudio.Shell;
+using Microsoft.VisualStudio.Modeling.Diagrams;
+using Microsoft.VisualStudio.Modeling;
+
+
+namespace ModelingAddIns
+{
+	/// <summary>
+	/// This class implements a tool window that can be used in an add-in.
+	/// </summary>
+	public abstract class AddInToolWindow<TControl> : AddInToolWindow
+		where TControl : System.Windows.Forms.Control, new()
+	{
+		/// <summary>
+		/// Initializes a new instance of an AddInToolWindow object.
+		/// </summary>
+		/// <param name="serviceProvider">A reference to a System.IServiceProvider.</param>
+		protected AddInToolWindow(IServiceProvider serviceProvider)
+			: base(serviceProvider)
+		{
+		}
+
+		/// <summary>
+		/// Creates a System.Windows.Forms.Control that is used to display the tool window in the Visual Studio environment.
+		/// </summary>
+		protected override System.Windows.Forms.Control CreateControl()
+		{
+			// The new() constraint lets the base create the control with no arguments. Each call
+			// returns a fresh instance.
+			return new TControl();
+		}
+	}
+}

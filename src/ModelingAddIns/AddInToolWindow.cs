@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.VisualStudio.Shell;
-using Microsoft.VisualStudio.Modeling.Diagrams;
-using Microsoft.VisualStudio.Modeling;
 
 
 namespace ModelingAddIns
@@ -32,6 +30,44 @@ namespace ModelingAddIns
 			// The new() constraint lets the base create the control with no arguments. Each call
 			// returns a fresh instance.
 			return new TControl();
+		}
+	}
+}
+
+namespace ModelingAddIns
+{
+	/// <summary>
+	/// The base of a tool window whose control a derived class creates.
+	/// </summary>
+	public abstract class AddInToolWindow : ToolWindowPane
+	{
+		private Control m_control;
+
+		/// <summary>
+		/// Initializes a new instance of an AddInToolWindow object.
+		/// </summary>
+		/// <param name="serviceProvider">A reference to a System.IServiceProvider.</param>
+		protected AddInToolWindow(IServiceProvider serviceProvider)
+			: base(serviceProvider)
+		{
+		}
+
+		/// <summary>
+		/// Creates the control that the tool window displays.
+		/// </summary>
+		protected abstract Control CreateControl();
+
+		/// <summary>
+		/// Gets the control of the tool window, created on first use.
+		/// </summary>
+		public override IWin32Window Window
+		{
+			get
+			{
+				if (m_control == null)
+					m_control = CreateControl();
+				return m_control;
+			}
 		}
 	}
 }

@@ -1,0 +1,11 @@
+using ModelingAddIns;
+
+namespace dbml_search
+{
+    /// <summary>
+    /// The add-in that the host connects.
+    /// </summary>
+    public sealed class Connect : ModelingAddIn
+    {
+    }
+}

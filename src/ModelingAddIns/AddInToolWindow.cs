@@ -32,10 +32,7 @@ namespace ModelingAddIns
 			return new TControl();
 		}
 	}
-}
 
-namespace ModelingAddIns
-{
 	/// <summary>
 	/// The base of a tool window whose control a derived class creates.
 	/// </summary>

@@ -159,8 +159,9 @@ namespace ModelingAddIns
         /// </summary>
         public void OnOK()
         {
-            // The tree is hidden when there is no store, and then there is nothing to save.
-            if (treeView1.Visible)
+            // The tree has no nodes when there is no store, and then there is nothing to save. Its
+            // Visible is no guide: it is false too whenever the page itself is hidden.
+            if (treeView1.Nodes.Count > 0)
             {
                 // Nodes[0] is the GlobalContext root added by Initialize. Reload runs only when at
                 // least one feature actually changed.

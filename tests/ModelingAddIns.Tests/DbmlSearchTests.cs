@@ -16,6 +16,7 @@ namespace ModelingAddIns.Tests
                 page.OnAfterCreated(null);
                 Assert.True(ModelingAddInTests.Find<Label>(page, "label2").Visible);
                 Assert.False(ModelingAddInTests.Find<TreeView>(page, "treeView1").Visible);
+                page.OnOK();  // without the add-in there is nothing to store
 
                 Connect connect = new Connect();
                 Array custom = null;

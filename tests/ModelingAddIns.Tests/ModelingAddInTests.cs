@@ -94,6 +94,7 @@ namespace ModelingAddIns.Tests
             search.Checked = false;
             Assert.False(search.Nodes[0].Checked);
 
+            m_page.Visible = false;  // the user has gone on to another options page
             m_page.OnOK();
             Assert.False(m_addIn.Store.FindMetaFeature(typeof(FindFeature)).Enabled);
             Assert.Empty(TestFeature.Loaded);

@@ -12,14 +12,14 @@ namespace ModelingAddIns
 		/// <summary>
 		/// Initializes a new instance of a DocumentEventArgs object.
 		/// </summary>
-		/// <param name="rdt">An IVsRuningDocumentTable.</param>
-		/// <param name="docCookie">A System.uint.</param>
+		/// <param name="rdt">An IVsRunningDocumentTable.</param>
+		/// <param name="docCookie">A System.UInt32.</param>
 		public DocumentEventArgs(IVsRunningDocumentTable rdt, uint docCookie)
 			: base()
 		{
 			if (rdt == null) throw new ArgumentNullException("rdt");
-			// A cookie of zero does not identify a running document, so it is rejected.
-			if (docCookie == 0) throw new ArgumentOutOfRangeException("docCookie");
+			// The nil cookie identifies no running document, so it is rejected.
+			if (docCookie == Microsoft.VisualStudio.VSConstants.VSCOOKIE_NIL) throw new ArgumentOutOfRangeException("docCookie");
 
 			m_rdt = rdt;
 			m_docCookie = docCookie;

@@ -44,9 +44,9 @@ namespace ModelingAddIns
             [DebuggerStepThrough]
             get
             {
-                // Unlike AddIn, this returns null when no add-in instance is found, and Initialize
+                // Like AddIn, this returns null when no add-in instance is found, and Initialize
                 // relies on that.
-                ModelingAddIn addIn = ModelingAddIn.GetInstance(GetType().Assembly);
+                ModelingAddIn addIn = AddIn;
                 return addIn != null ? addIn.Store : null;
             }
         }

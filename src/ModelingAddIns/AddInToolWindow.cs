@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Microsoft.VisualStudio;
-using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.VisualStudio.Shell;
 
 
@@ -11,7 +9,7 @@ namespace ModelingAddIns
 	/// This class implements a tool window that can be used in an add-in.
 	/// </summary>
 	public abstract class AddInToolWindow<TControl> : AddInToolWindow
-		where TControl : System.Windows.Forms.Control, new()
+		where TControl : Control, new()
 	{
 		/// <summary>
 		/// Initializes a new instance of an AddInToolWindow object.
@@ -25,7 +23,7 @@ namespace ModelingAddIns
 		/// <summary>
 		/// Creates a System.Windows.Forms.Control that is used to display the tool window in the Visual Studio environment.
 		/// </summary>
-		protected override System.Windows.Forms.Control CreateControl()
+		protected override Control CreateControl()
 		{
 			// The new() constraint lets the base create the control with no arguments. Each call
 			// returns a fresh instance.
